@@ -86,9 +86,10 @@ namespace UnityEngine {
 		}
 		public static bool Tap(string n) {
 			var g = GameObject.Find(n);
+			if (g == null) return false;
 			foreach (var s in new[] { "OnMouseDown", "OnMouseUp" })
-				foreach (var m in g?.cs.OfType<MonoBehaviour>().ToArray() ?? new MonoBehaviour[0]) m.Call(s);
-			return g != null;
+				foreach (var m in g.cs.OfType<MonoBehaviour>().ToArray()) m.Call(s);
+			return true;
 		}
 		public static void Quit() {
 			foreach (var b in All<MonoBehaviour>()) b.Call("OnApplicationQuit");
