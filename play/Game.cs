@@ -104,7 +104,7 @@ public static class Game {
 		Console.WriteLine(Host.Show());
 		for (string l; (l = Console.ReadLine()) != null && l != "quit";) {
 			if (l.StartsWith("wait ")) Host.Wait(float.Parse(l.Substring(5), CultureInfo.InvariantCulture));
-			else if (Host.Tap(l)) Host.Step();
+			else if (Host.Tap(l)) Host.Wait(2 * Time.deltaTime);
 			else Console.WriteLine("nothing called " + l + " is here");
 			Console.WriteLine(Host.Show());
 		}

@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -71,6 +72,7 @@ public class Jobs {
 		Assert.Null(F("GameScene(Clone)"));
 		Assert.DoesNotContain("browser", o.ToString());
 		Host.Tap("Close");
+		Host.Step();
 		Assert.Null(F("Howto panel(Clone)"));
 		Assert.True(F("BestScore").guiText.enabled);
 		Host.Tap("More");
@@ -86,10 +88,10 @@ public class Jobs {
 	public void Share() {
 		Boot(5);
 		Host.Tap("Share");
+		Host.Wait(2 / 60f);
 		var p = Application.persistentDataPath + "/screenshotS.png";
-		Assert.True(File.Exists(p));
 		Assert.Contains("share: MY RECORD is 5 !!", o.ToString());
-		Assert.Contains(p, o.ToString());
+		Assert.Contains($"[{p}]", o.ToString());
 	}
 	[Fact]
 	public void StartGame() {
@@ -263,8 +265,9 @@ public class Jobs {
 	public void BackToTitle() {
 		Boot(3);
 		Play();
+		Host.Wait(8 / 60f);
 		Host.Tap("Back");
-		Host.Wait(1);
+		Assert.True(Task.Run(() => Host.Wait(1)).Wait(5000));
 		Assert.Null(F("GameScene(Clone)"));
 		Assert.Equal("HIGHSCORE\n3", F("BestScore").guiText.text);
 	}
@@ -310,6 +313,7 @@ public class Jobs {
 		Host.Tap("Retry");
 		Assert.NotNull(F("ResultScene(Clone)"));
 		Host.Tap("Close");
+		Host.Step();
 		Assert.Null(F("LvUp panel(Clone)"));
 		Assert.True(F("Score").guiText.enabled);
 	}
@@ -334,15 +338,16 @@ public class Jobs {
 		Host.Tap("More");
 		Assert.Contains("ad: full-screen YOUR_SPOT_ID_MORE", o.ToString());
 		Host.Tap("Share");
+		Host.Wait(2 / 60f);
 		var p = Application.persistentDataPath + "/screenshotR.png";
-		Assert.True(File.Exists(p));
 		Assert.Contains("share: I GOT 7 POWER!!", o.ToString());
-		Assert.Contains(p, o.ToString());
+		Assert.Contains($"[{p}]", o.ToString());
 		Host.Tap("Retry");
 		Host.Wait(2.5f);
 		Assert.True(GmMng.PlayFlag);
 		Over(1, 0);
 		Host.Tap("Back");
+		Host.Step();
 		Assert.Null(F("ResultScene(Clone)"));
 		Assert.NotNull(F("BestScore"));
 	}

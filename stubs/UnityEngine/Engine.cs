@@ -9,7 +9,7 @@ using System.Reflection;
 namespace UnityEngine {
 	public class Object {
 		public virtual string name { get; set; }
-		public static void Destroy(Object o) => Host.Kill((GameObject)o);
+		public static void Destroy(Object o) => Host.end.Add(() => Host.Kill((GameObject)o));
 		public static Object Instantiate(Object o) => Host.Spawn((GameObject)o);
 		internal Object Clone() => (Object)MemberwiseClone();
 	}
@@ -129,7 +129,7 @@ namespace UnityEngine {
 		public static string persistentDataPath = Dir(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
 		public static string temporaryCachePath = Dir(Path.GetTempPath());
 		static string Dir(string p) => Directory.CreateDirectory(Path.Combine(p, "GottaPower")).FullName;
-		public static void CaptureScreenshot(string n) => File.WriteAllBytes(Path.Combine(persistentDataPath, n), new byte[0]);
+		public static void CaptureScreenshot(string n) => Host.end.Add(() => File.WriteAllBytes(Path.Combine(persistentDataPath, n), new byte[0]));
 		public static void OpenURL(string u) => Console.WriteLine("browser: " + u);
 	}
 }

@@ -11,8 +11,9 @@ namespace UnityEngine {
 		public static List<GameObject> live = new List<GameObject>();
 		internal static List<Co> cos = new List<Co>();
 		static HashSet<(Collider2D, Collider2D)> hits = new HashSet<(Collider2D, Collider2D)>();
+		internal static List<Action> end = new List<Action>();
 		static double now;
-		public static void Clear() { live.Clear(); cos.Clear(); hits.Clear(); }
+		public static void Clear() { live.Clear(); cos.Clear(); hits.Clear(); end.Clear(); }
 		static IEnumerable<T> All<T>() => live.SelectMany(g => g.cs).OfType<T>().ToArray();
 		internal static GameObject Spawn(GameObject g) {
 			var m = new Dictionary<object, object>();
@@ -49,7 +50,7 @@ namespace UnityEngine {
 			Next(c);
 		}
 		static void Next(Co c) {
-			if (c.o.gameObject.live && c.e.MoveNext()) c.t = now + ((c.e.Current as WaitForSeconds)?.s ?? 0);
+			if (c.o.gameObject.live && c.e.MoveNext()) c.t = now + ((c.e.Current as WaitForSeconds)?.s ?? Time.deltaTime);
 			else cos.Remove(c);
 		}
 		public static void Step() {
@@ -77,6 +78,8 @@ namespace UnityEngine {
 				}
 			foreach (var (a, b) in over) if (!hits.Contains((a, b))) { Send(a, b); Send(b, a); }
 			hits = over;
+			foreach (var a in end) a();
+			end.Clear();
 		}
 		static void Send(Collider2D a, Collider2D b) {
 			foreach (var m in a.gameObject.cs.OfType<MonoBehaviour>().ToArray()) if (a.gameObject.live) m.Call("OnTriggerEnter2D", b);
@@ -87,8 +90,11 @@ namespace UnityEngine {
 		public static bool Tap(string n) {
 			var g = GameObject.Find(n);
 			if (g == null) return false;
+			var t = now; // a tap falls in the coming frame
+			now += Time.deltaTime;
 			foreach (var s in new[] { "OnMouseDown", "OnMouseUp" })
-				foreach (var m in g.cs.OfType<MonoBehaviour>().ToArray()) m.Call(s);
+				foreach (var m in g.cs.OfType<MonoBehaviour>().ToArray()) if (m.Call(s) is IEnumerator e) Run(m, s, e);
+			now = t;
 			return true;
 		}
 		public static void Quit() {

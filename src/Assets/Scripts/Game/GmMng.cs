@@ -120,6 +120,7 @@ public class GmMng : MonoBehaviour {
 				enemy.transform.position=p;
 				enemy.transform.parent = GameScene.transform;
 				}
+				else yield return null;
 			}
 		}
 	IEnumerator OppaiCtr () {
@@ -140,6 +141,7 @@ public class GmMng : MonoBehaviour {
 					oppai.transform.parent = GameScene.transform;
 				}
 				}
+				else yield return null;
 			}
 		}
 	IEnumerator BallCtr () {
@@ -160,6 +162,7 @@ public class GmMng : MonoBehaviour {
 					ball.transform.parent = GameScene.transform;
 				}
 				}
+				else yield return null;
 			}
 		}
 	IEnumerator SugeeCtr () {

@@ -1,10 +1,11 @@
 using UnityEngine;
+using System.Collections;
 public class ResultMenu : MonoBehaviour {
 	public GameObject StartScene;
 	public GameObject GameScene;
 	public GameObject ResultScene;
 	public GameObject LvUpPrefab;
-	void OnMouseUp () {
+	IEnumerator OnMouseUp () {
 		if(!RsltMng.LvUpFlag){
 			// もどる
 			if(this.name == "Back"){
@@ -25,6 +26,7 @@ public class ResultMenu : MonoBehaviour {
 												+ "iPhone http://goo.gl/k3xPOn\n"
 												+ "#GOTTAPOWER\n";
 				Application.CaptureScreenshot("screenshotR.png");
+				yield return null;
 				string path_r = Application.persistentDataPath+ "/screenshotR.png";
 				SocialConnector.Share(shareMsg,string.Empty,path_r);
 			}

@@ -1,11 +1,12 @@
 using UnityEngine;
+using System.Collections;
 
 public class StartMenu : MonoBehaviour {
 	public GameObject StartScene;
 	public GameObject GameScene;
 	public GameObject HowtoPrefab;
 	public GameObject BestScore;
-	void OnMouseUp () {
+	IEnumerator OnMouseUp () {
 		if(!StartMng.HtFlag){
 		if(this.name == "Howto"){
 			StartMng.HtFlag=true;
@@ -22,6 +23,7 @@ public class StartMenu : MonoBehaviour {
 												+ "iPhone http://goo.gl/k3xPOn\n"
 												+ "#GOTTAPOWER\n";
 			Application.CaptureScreenshot("screenshotS.png");
+			yield return null;
 			string path_s = Application.persistentDataPath+ "/screenshotS.png";
 			
 			SocialConnector.Share(shareMsg,string.Empty,path_s);
