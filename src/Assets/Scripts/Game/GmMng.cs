@@ -58,7 +58,7 @@ public class GmMng : MonoBehaviour {
 		DispScore.text = GmScr.ToString("N0") + string.Empty;
 		if(PlayFlag){
 			if(BarK.transform.localScale.x>0.0){
-				float wdK=1.0f - ((float)DmCnt / (float)setHp);
+				float wdK=1.0f - ((float)DmCnt / setHp);
 				BarK.transform.localScale = new Vector3(wdK, 1.0f, 1.0f);
 			}else{
 				PlayFlag=false;
@@ -69,7 +69,7 @@ public class GmMng : MonoBehaviour {
 				}
 			}
 		if(BarM.transform.localScale.x<1.0){
-			float wdM=((float)McCnt / (float)setMc);
+			float wdM=((float)McCnt / setMc);
 			BarM.transform.localScale = new Vector3(wdM, 1.0f, 1.0f);
 		}else{
 			if(!SugeeFlag){
@@ -81,7 +81,7 @@ public class GmMng : MonoBehaviour {
 				}
 			}
 		if(BarW.transform.localScale.x<1.0){
-			float wdW=((float)WkCnt / (float)setWk);
+			float wdW=((float)WkCnt / setWk);
 			BarW.transform.localScale = new Vector3(wdW, 1.0f, 1.0f);
 		}else{
 			if(!OppaiFlag){
