@@ -55,7 +55,7 @@ public class GmMng : MonoBehaviour {
 		StartCoroutine("StartCtr");
 		}
 	void Update () {
-		DispScore.text = GmScr.ToString("N0") + string.Empty;
+		DispScore.text = GmScr.ToString("N0");
 		if(PlayFlag){
 			if(BarK.transform.localScale.x>0.0){
 				float wdK=1.0f - ((float)DmCnt / setHp);
