@@ -9,7 +9,6 @@ public class StartMng : MonoBehaviour {
 	void Start () {
 		HtFlag=false;
 		BallCheck();
-		int hishi = PlayerPrefs.GetInt("recHS");
 		if(Screen.width>=1080){
 			HIGHSCORE.pixelOffset = new Vector2(0.0f,0.0f);
 			HIGHSCORE.fontSize=148;
@@ -17,7 +16,7 @@ public class StartMng : MonoBehaviour {
 		if(Screen.height<=800){
 			HIGHSCORE.fontSize=50;
 			}
-		HIGHSCORE.text = "HIGHSCORE\n" + hishi;
+		HIGHSCORE.text = "HIGHSCORE\n" + PlayerPrefs.GetInt("recHS");
 		}
 	void BallCheck(){
 		int pBlc=PlayerPrefs.GetInt("recBallCnt");
