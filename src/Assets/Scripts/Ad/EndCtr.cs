@@ -3,17 +3,13 @@ using System.IO;
 
 public class EndCtr : MonoBehaviour{
 	void onApplicationPause(){
-		string path_srnh = Application.temporaryCachePath + "/screenshotS.png";
-		string path_srnr = Application.temporaryCachePath + "/screenshotR.png";
-		File.Delete(path_srnh);
-		File.Delete(path_srnr);
+		File.Delete(Application.temporaryCachePath + "/screenshotS.png");
+		File.Delete(Application.temporaryCachePath + "/screenshotR.png");
 		ADGUnitySDK.finishADG();
 	}
 	void OnApplicationQuit(){
-		string path_srnh = Application.temporaryCachePath + "/screenshotS.png";
-		string path_srnr = Application.temporaryCachePath + "/screenshotR.png";
-		File.Delete(path_srnh);
-		File.Delete(path_srnr);
+		File.Delete(Application.temporaryCachePath + "/screenshotS.png");
+		File.Delete(Application.temporaryCachePath + "/screenshotR.png");
 		ADGUnitySDK.finishADG();
 	}
 }
