@@ -88,7 +88,7 @@ public class Jobs {
 	public void Share() {
 		Boot(5);
 		Host.Tap("Share");
-		Host.Wait(2 / 60f);
+		Host.Wait(2 * Time.deltaTime);
 		var p = Application.persistentDataPath + "/screenshotS.png";
 		Assert.Contains("share: MY RECORD is 5 !!", o.ToString());
 		Assert.Contains($"[{p}]", o.ToString());
@@ -265,7 +265,7 @@ public class Jobs {
 	public void BackToTitle() {
 		Boot(3);
 		Play();
-		Host.Wait(8 / 60f);
+		Host.Wait(8 * Time.deltaTime);
 		Host.Tap("Back");
 		Assert.True(Task.Run(() => Host.Wait(1)).Wait(5000));
 		Assert.Null(F("GameScene(Clone)"));
@@ -338,7 +338,7 @@ public class Jobs {
 		Host.Tap("More");
 		Assert.Contains("ad: full-screen YOUR_SPOT_ID_MORE", o.ToString());
 		Host.Tap("Share");
-		Host.Wait(2 / 60f);
+		Host.Wait(2 * Time.deltaTime);
 		var p = Application.persistentDataPath + "/screenshotR.png";
 		Assert.Contains("share: I GOT 7 POWER!!", o.ToString());
 		Assert.Contains($"[{p}]", o.ToString());
